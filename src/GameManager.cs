@@ -655,6 +655,8 @@ public class GameManager : MonoBehaviour
     public void Restart()
     {
         ads.PlayOneShot(click);
+        // Pause and the end panels leave time stopped, and the time scale outlives the reload.
+        Time.timeScale = 1;
         SceneManager.LoadScene(SceneManager.GetActiveScene().name);
     }
 
@@ -923,10 +925,12 @@ public class GameManager : MonoBehaviour
                             }
 
                         }
-
+                        // One wave moves on per cleared wave.
+                        break;
                     }
-                    else
+                    else if (i == LevelsEnemy.Length - 1)
                     {
+                        // No wave is left active, so a fresh one is spawned.
                         EndlessNext();
                     }
                 }

@@ -102,10 +102,9 @@ public class MainMenuManager : MonoBehaviour
         Time.timeScale = 1f;
         GunTextureSelected = 1;
 
-        // On first launch GetFloat returns 0, so gun 1 gets its three upgrade values seeded at
-        // .22. A stability value above .22 means gun 1 has been upgraded, so its saved values are
-        // left as they are.
-        if (PlayerPrefs.GetFloat("stabilityslider1") <= .22f)
+        // On first launch no value is stored yet, so gun 1 gets its three upgrade values seeded at
+        // .22. Later launches keep the saved values, upgrades included.
+        if (!PlayerPrefs.HasKey("stabilityslider1"))
         {
             PlayerPrefs.SetFloat("stabilityslider1", .22f);
             PlayerPrefs.SetFloat("zoomslider1", .22f);
@@ -115,20 +114,23 @@ public class MainMenuManager : MonoBehaviour
         gunslider[1].value = PlayerPrefs.GetFloat("rangeslider1");
         gunslider[2].value = PlayerPrefs.GetFloat("stabilityslider1");
 
-        // The values for guns 2 to 4 are written on every Start, so these numbers are what their
-        // sliders show whenever the menu opens.
-        PlayerPrefs.SetFloat("zoomslider2", .22f);
-        PlayerPrefs.SetFloat("rangeslider2", .23f);
-        PlayerPrefs.SetFloat("stabilityslider2", .23f);
+        // Guns 2 to 4 get their starting values once, when none is stored yet, so bought upgrades
+        // stay.
+        if (!PlayerPrefs.HasKey("stabilityslider2"))
+        {
+            PlayerPrefs.SetFloat("zoomslider2", .22f);
+            PlayerPrefs.SetFloat("rangeslider2", .23f);
+            PlayerPrefs.SetFloat("stabilityslider2", .23f);
 
 
-        PlayerPrefs.SetFloat("zoomslider3", .33f);
-        PlayerPrefs.SetFloat("rangeslider3", .33f);
-        PlayerPrefs.SetFloat("stabilityslider3", .33f);
+            PlayerPrefs.SetFloat("zoomslider3", .33f);
+            PlayerPrefs.SetFloat("rangeslider3", .33f);
+            PlayerPrefs.SetFloat("stabilityslider3", .33f);
 
-        PlayerPrefs.SetFloat("zoomslider4", .44f);
-        PlayerPrefs.SetFloat("rangeslider4", .44f);
-        PlayerPrefs.SetFloat("stabilityslider4", .44f);
+            PlayerPrefs.SetFloat("zoomslider4", .44f);
+            PlayerPrefs.SetFloat("rangeslider4", .44f);
+            PlayerPrefs.SetFloat("stabilityslider4", .44f);
+        }
         // Returning from a level with isnext set reopens the level page that matches the last
         // level: below 10 the first story page, 10 to 19 the second story page (child 1), and 20
         // to 30 the endless panel.
@@ -1068,10 +1070,10 @@ public class MainMenuManager : MonoBehaviour
                     GunTextureSelected = 4;
                 }
             }
-            // The price text is compared for every press, including EQUIP, because this check is
-            // not nested under the PURCHASE branch. int.Parse throws if GunPrice holds anything
-            // but an integer, and Gun1 never sets it, so the last value written stays in place.
-            if (PlayerPrefs.GetInt("Score") >= int.Parse(GunPrice.text)) {
+            // The price text is compared only for a purchase, so EQUIP never asks for cash.
+            // int.Parse throws if GunPrice holds anything but an integer, and Gun1 never sets it,
+            // so the last value written stays in place.
+            if (GunTextHandle.text != "PURCHASE" || PlayerPrefs.GetInt("Score") >= int.Parse(GunPrice.text)) {
                 if (GunPriceShow.activeSelf)
                 {
                     GunPriceShow.SetActive( false);
