@@ -159,7 +159,7 @@ namespace UnityEngine
 
     public class Transform : Component
     {
-        internal Transform parent;
+        public Transform parent { get; internal set; }
         internal List<Transform> children = new List<Transform>();
         public Vector3 localPosition;
         public Quaternion localRotation = Quaternion.identity;
