@@ -196,6 +196,13 @@ public class MenuTests
     }
 
     [Fact]
+    public void LevelZeroSwitchesToEndless()
+    {
+        Play.Menu("click MainMenuManager MainMenu PlayStory", "click MainMenuManager LevelSelection 0", "wait 1.1");
+        Assert.Equal((0, 0, "Game"), (PlayerPrefs.GetInt("Story"), MainMenuManager.LevelSelected, Play.Scene));
+    }
+
+    [Fact]
     public void GridSettlesOnTheNearestCellWithinItsBounds()
     {
         Play.Menu("click MainMenuManager MainMenu PlayStory", "wait 0.1", "drag Grid1 -600", "click gridsnap touchUp", "wait 1");

@@ -163,13 +163,17 @@ public class StoryTests
         Assert.True(Play.Scene == "MainMenu" && Play.Shows("MainPanel"));
     }
 
-    [Fact]
-    public void PauseOpensNoPanelOverTheStartPanel()
+    [Theory]
+    [InlineData(false, "", "StartPanel")]
+    [InlineData(true, "shoot Civilian;wait 1.1", "FailPanel")]
+    [InlineData(true, "shoot Enemy1;shoot Enemy2;wait 2.1", "WinPanel")]
+    public void PauseOpensNoPanelOverTheStartFailOrWinPanel(bool letGo, string commands, string panel)
     {
-        Play.Level(1, letGo: false);
+        Play.Level(1, letGo: letGo);
+        Play.Run(commands.Split(';', System.StringSplitOptions.RemoveEmptyEntries));
         Play.Run("click GameManager Pause");
         Assert.False(Play.Shows("PausePanel"));
-        Assert.True(Play.Shows("StartPanel"));
+        Assert.True(Play.Shows(panel));
         Assert.Equal(0, Time.timeScale);
     }
 

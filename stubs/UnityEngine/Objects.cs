@@ -18,8 +18,6 @@ namespace UnityEngine
         public override bool Equals(object o) => o is Object u ? this == u : o == null && Dead(this);
         public override int GetHashCode() => base.GetHashCode();
 
-        public static T Instantiate<T>(T original) where T : Object => Instantiate(original, null);
-
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
             Instantiate(original, t => { t.position = position; t.rotation = rotation; });
 
@@ -29,7 +27,7 @@ namespace UnityEngine
             var map = new Dictionary<Object, Object>();
             GameObject copy = source.CloneTree(map);
             foreach (Object o in map.Values) Engine.Remap(o, map);
-            place?.Invoke(copy.transform);
+            place(copy.transform);
             Engine.Refresh(copy);
             return (T)map[original];
         }
@@ -38,8 +36,6 @@ namespace UnityEngine
         {
             if (obj) Engine.ScheduleDestroy(obj, t);
         }
-
-        public override string ToString() => name;
     }
 
     [AttributeUsage(AttributeTargets.Field)]
@@ -111,7 +107,6 @@ namespace UnityEngine
     {
         public GameObject gameObject;
         public Transform transform => gameObject.transform;
-        public string tag => gameObject.tag;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
 
         internal virtual Component CloneFor(GameObject owner)
@@ -143,7 +138,6 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
         public T GetComponentInParent<T>()
         {
             for (Transform t = transform; t != null; t = t.parent)
