@@ -18,16 +18,15 @@ namespace UnityEngine
         public override bool Equals(object o) => o is Object u ? this == u : o == null && Dead(this);
         public override int GetHashCode() => base.GetHashCode();
 
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
-            Instantiate(original, t => { t.position = position; t.rotation = rotation; });
-
-        static T Instantiate<T>(T original, Action<Transform> place) where T : Object
+        /// <summary>Copies the object with its children and components, references inside pointing at the copies.</summary>
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
             var map = new Dictionary<Object, Object>();
             GameObject copy = source.CloneTree(map);
             foreach (Object o in map.Values) Engine.Remap(o, map);
-            place(copy.transform);
+            copy.transform.position = position;
+            copy.transform.rotation = rotation;
             Engine.Refresh(copy);
             return (T)map[original];
         }
