@@ -55,11 +55,7 @@ namespace UnityEngine
         public static void LoadScene(object indexOrName)
         {
             if (!scenes.TryGetValue(indexOrName, out var scene)) throw new ArgumentException("no scene " + indexOrName);
-            foreach (GameObject g in Objects())
-            {
-                g.destroyed = true;
-                g.components.ForEach(c => c.destroyed = true);
-            }
+            foreach (GameObject g in roots) MarkDestroyed(g);
             roots.Clear(); invokes.Clear(); doomed.Clear();
             activeScene = scene.name;
             loading = true;
@@ -129,13 +125,18 @@ namespace UnityEngine
             }
             GameObject g = target as GameObject ?? ((Component)target).gameObject;
             g.SetActive(false);
-            foreach (GameObject o in Tree(g).ToList())
-            {
-                o.destroyed = true;
-                o.components.ForEach(x => x.destroyed = true);
-            }
+            MarkDestroyed(g);
             g.transform.parent?.children.Remove(g.transform);
             roots.Remove(g);
+        }
+
+        static void MarkDestroyed(GameObject g)
+        {
+            foreach (GameObject o in Tree(g))
+            {
+                o.destroyed = true;
+                o.components.ForEach(c => c.destroyed = true);
+            }
         }
 
         /// <summary>Runs Awake, OnEnable and OnDisable where an object's active state has changed.</summary>
@@ -166,7 +167,7 @@ namespace UnityEngine
                 {
                     object v = f.GetValue(copy);
                     if (v is Object o && !ReferenceEquals(o, null) && map.TryGetValue(o, out Object mapped)) f.SetValue(copy, mapped);
-                    else if (v is Object[] array && f.FieldType.GetElementType().IsSubclassOf(typeof(Object)))
+                    else if (v is Object[] array)
                     {
                         var copied = (Object[])array.Clone();
                         for (int i = 0; i < copied.Length; i++)
