@@ -15,6 +15,8 @@ public static class Commands
     {
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0) return;
+        // A tap comes in a frame, after the Start of what the last frame showed.
+        Engine.StartNew();
         string problem = words[0] switch
         {
             "wait" when words.Length == 2 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds) => Wait(seconds),
@@ -91,6 +93,8 @@ public static class Commands
                 Image i => " sprite " + i.sprite?.name,
                 AudioSource a => " audio " + (a.enabled ? "on" : "off"),
                 Gun gun => " zoom " + (gun.zoomed ? "in" : "out"),
+                Transform tr when tr.localScale.x.ToString("0.##", CultureInfo.InvariantCulture) is string n && n != "1" => " scale " + n,
+                Animator an => " state " + an.state,
                 _ => "",
             }));
             Console.WriteLine("  " + g.name + details);

@@ -77,12 +77,7 @@ namespace UnityEngine
             pressed.Clear();
             Time.deltaTime = FrameTime * Time.timeScale;
             Time.time += Time.deltaTime;
-            var live = Objects().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
-            foreach (MonoBehaviour b in live.Where(b => b.on && !b.started))
-            {
-                b.started = true;
-                Call(b, "Start");
-            }
+            var live = StartNew();
             foreach (MonoBehaviour b in live.Where(b => b.started)) if (b.on) Call(b, "Update");
             foreach (var i in invokes.ToList())
             {
@@ -104,6 +99,21 @@ namespace UnityEngine
                 pendingScene = null;
                 LoadScene(next);
             }
+        }
+
+        /// <summary>
+        /// Runs Start on the enabled behaviours that have not started, as a frame does before its
+        /// input and updates, and returns the live behaviours.
+        /// </summary>
+        public static List<MonoBehaviour> StartNew()
+        {
+            var live = Objects().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
+            foreach (MonoBehaviour b in live.Where(b => b.on && !b.started))
+            {
+                b.started = true;
+                Call(b, "Start");
+            }
+            return live;
         }
 
         internal static void Schedule(MonoBehaviour target, string method, float delay, float rate)
