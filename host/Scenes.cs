@@ -91,11 +91,13 @@ public static class Scenes
         }
         Bind(menu, "LevelSelectedpanel", pages);
 
-        Toggle audio = Add<Toggle>("AudioToggle", panels[7]);
-        audio.gameObject.AddComponent<SettingPanel>().currrentname = SettingPanel.btnname.Toggleaudio;
-        Bind(menu, "Toggleaudio", audio);
-        Bind(menu, "ToggleMusic", Add<Toggle>("MusicToggle", panels[7]));
-        Bind(menu, "Toggleblood", Add<Toggle>("BloodToggle", panels[7]));
+        string[] toggleNames = { "AudioToggle", "MusicToggle", "BloodToggle" };
+        foreach (SettingPanel.btnname setting in Enum.GetValues<SettingPanel.btnname>())
+        {
+            Toggle toggle = Add<Toggle>(toggleNames[(int)setting], panels[7]);
+            toggle.gameObject.AddComponent<SettingPanel>().currrentname = setting;
+            Bind(menu, setting.ToString(), toggle);
+        }
         Bind(menu, "music", Add<AudioSource>("Music"));
 
         string[] viewNames = { "ShopList", "UpgradeView", "GunView", "GunButtons", "HealthPackView" };

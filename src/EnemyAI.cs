@@ -90,9 +90,9 @@ public class EnemyAI : MonoBehaviour
 		{ 
 			RaycastHit hit;
 			Vector3 fwd = transform.TransformDirection (Vector3.forward);
-			if (rayPointOrigin != null && Physics.Raycast (rayPointOrigin.transform.position, fwd, out hit)) 
+			if (rayPointOrigin != null && Physics.Raycast (rayPointOrigin.transform.position, fwd, out hit) && hit.collider.transform == Player) 
 			{
-				// Each ray that hits anything takes 0.005 off the player's health bar, at most
+				// Each ray that hits the player takes 0.005 off the player's health bar, at most
 				// once per second.
 				HealthBar.value -= 0.005f;
 			}

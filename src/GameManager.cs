@@ -351,9 +351,10 @@ public class GameManager : MonoBehaviour
 
 
 
-            if (isgamestart)
+            // Pause clears isgamestart, so the paused game is let in too, for Escape to resume it.
+            if (isgamestart || ispause)
             {
-                if (!islevelWin || !islevelfailed)
+                if (!islevelWin && !islevelfailed)
                 {
 
                     if (Input.GetKeyDown(KeyCode.Escape) && !ispause)
@@ -365,8 +366,7 @@ public class GameManager : MonoBehaviour
                     {
                         Resume();
                     }
-
-                    if (CFInput.GetKeyDown(KeyCode.Escape) && !ispause)
+                    else if (CFInput.GetKeyDown(KeyCode.Escape) && !ispause)
                     {
                         Pause();
 
@@ -455,7 +455,7 @@ public class GameManager : MonoBehaviour
             m_timerLabel.text = m_mins.ToString("00") + ":" + m_seconds.ToString("00");
 
 
-            if (isgamestart)
+            if (isgamestart || ispause)
             {
                 if (!islevelWin)
                 {
@@ -469,8 +469,7 @@ public class GameManager : MonoBehaviour
                     {
                         Resume();
                     }
-
-                    if (CFInput.GetKeyDown(KeyCode.Escape) && !ispause)
+                    else if (CFInput.GetKeyDown(KeyCode.Escape) && !ispause)
                     {
                         Pause();
 
@@ -728,8 +727,8 @@ public class GameManager : MonoBehaviour
     }
 
 	/// <summary>
-	/// Per-level time in seconds, kill target and head-shot target. Levels above 20 keep the
-	/// default values. Endless starts at 0.
+	/// Per-level time in seconds, kill target and head-shot target. Levels above 20 take the
+	/// values of level 20. Endless starts at 0.
 	/// </summary>
 	public void TimeLeftFunc()
     {
@@ -849,7 +848,7 @@ public class GameManager : MonoBehaviour
                 WinInt = 10;
                 HeadShotKillInt = 10;
             }
-            else if (MainMenuManager.LevelSelected == 20)
+            else if (MainMenuManager.LevelSelected >= 20)
             {
                 m_startingMinutes = 250;
                 WinInt = 10;

@@ -100,7 +100,12 @@ public class MainMenuManager : MonoBehaviour
         Gun1Check = Gun2Check = Gun3Check = Gun4Check = true;
         // The menu may be entered from a paused game, so time is restarted here.
         Time.timeScale = 1f;
-        GunTextureSelected = 1;
+        // The equipped gun is static, so it stays from one menu visit to the next; gun 1 is the
+        // first launch's.
+        if (GunTextureSelected == 0)
+        {
+            GunTextureSelected = 1;
+        }
 
         // On first launch no value is stored yet, so gun 1 gets its three upgrade values seeded at
         // .22. Later launches keep the saved values, upgrades included.
@@ -292,12 +297,16 @@ public class MainMenuManager : MonoBehaviour
             fakescore = PlayerPrefs.GetInt("Score");
         }
 
-        // Back runs while backAd is still true; clearing it afterwards makes the next Back that
-        // reaches an ad branch skip the ad once and set backAd back to true.
+        // Only a press made while backAd is true clears it afterwards, so the next Back that reaches
+        // an ad branch skips the ad once and sets backAd back to true for the press after it.
         if (Input.GetKeyDown(KeyCode.Escape))
         {
+            bool clearBackAd = backAd;
             Back();
-            backAd = false;
+            if (clearBackAd)
+            {
+                backAd = false;
+            }
         }
 
         // Toggle states are written to PlayerPrefs every frame, so the saved values always follow
@@ -1009,7 +1018,7 @@ public class MainMenuManager : MonoBehaviour
             gunslider[0].value = PlayerPrefs.GetFloat("zoomslider1");
             gunslider[1].value = PlayerPrefs.GetFloat("rangeslider1");
             // Gun view shows GunSelection 2 and 3 and hides the rest. The text is forced to
-            // "EQUIPED" because the preview starts on the equipped gun, and Gun1Check then
+            // "EQUIPED" because the preview starts on the equipped gun, and that gun's check then
             // refreshes the button next frame.
             for (int i = 0; i < GunSelection.Length; i++)
             {
@@ -1040,7 +1049,10 @@ public class MainMenuManager : MonoBehaviour
             {
                 gunimg.sprite = gunimage[3];
             }
-            Gun1Check = true;
+            Gun1Check = GunTextureSelected == 1;
+            Gun2Check = GunTextureSelected == 2;
+            Gun3Check = GunTextureSelected == 3;
+            Gun4Check = GunTextureSelected == 4;
         }
         if (btnname == "BuyGun")
         {

@@ -11,13 +11,15 @@ public class SettingPanel : MonoBehaviour
 	}
 
 	public btnname currrentname;
+	// The saved preference of each toggle, in the order of btnname.
+	static readonly string[] keys = { "Sound", "Music", "Blood" };
 	void OnEnable()
 	{
-		// No stored value counts as 0, so sound starts off.
-		if (PlayerPrefs.GetInt ("Sound", 0) == 1) {
+		// No stored value counts as 0, so the toggle starts off.
+		if (PlayerPrefs.GetInt (keys [(int)currrentname], 0) == 1) {
 			gameObject.GetComponent<Toggle> ().isOn = true;
 
-		} else if (PlayerPrefs.GetInt ("Sound", 0) == 0) {
+		} else if (PlayerPrefs.GetInt (keys [(int)currrentname], 0) == 0) {
 			gameObject.GetComponent<Toggle> ().isOn = false;
 
 		}
@@ -26,9 +28,9 @@ public class SettingPanel : MonoBehaviour
 	{
 		// Writes the toggle state every frame, so the stored value always follows it.
 		if (gameObject.GetComponent<Toggle> ().isOn) {
-			PlayerPrefs.SetInt ("Sound", 1);
+			PlayerPrefs.SetInt (keys [(int)currrentname], 1);
 		} else if (!gameObject.GetComponent<Toggle> ().isOn) {
-			PlayerPrefs.SetInt ("Sound", 0);
+			PlayerPrefs.SetInt (keys [(int)currrentname], 0);
 		}
 	}
 	void OnDisable()

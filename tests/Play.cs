@@ -15,6 +15,7 @@ static class Play
         Engine.Reset();
         GameManager.isnext = false;
         MainMenuManager.LevelSelected = 0;
+        MainMenuManager.GunTextureSelected = 0;
         Scenes.Register();
         Engine.LoadScene(0);
         Run(commands);

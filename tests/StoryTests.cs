@@ -20,6 +20,12 @@ public class StoryTests
         Play.Level(1, sound: 1);
         Assert.True(Play.Find("GameManager").GetComponent<AudioSource>().enabled && Play.Get<AudioSource>("Gun").enabled);
         Assert.Equal(("00:59", "0/2", "0/0"), (Play.Text("TimerText"), Play.Text("KillText"), Play.Text("HeadShotText")));
+
+        // A level above 20 plays to level 20's targets, and is not won on its first frames.
+        Play.Level(21);
+        Play.Run("wait 2.1");
+        Assert.Equal(("0/10", "0/10"), (Play.Text("KillText"), Play.Text("HeadShotText")));
+        Assert.False(Play.Shows("WinPanel"));
     }
 
     [Fact]
