@@ -58,7 +58,8 @@ public class MenuTests
 
         // Each toggle keeps its own setting: sound on again leaves music and blood off.
         PlayerPrefs.SetInt("Sound", 1);
-        Play.Run("click MainMenuManager MainMenu Setting", "wait 0.1");
+        Click("Setting");
+        Play.Run("wait 0.1");
         Assert.Equal((1, 0, 0), (PlayerPrefs.GetInt("Sound"), PlayerPrefs.GetInt("Music"), PlayerPrefs.GetInt("Blood")));
     }
 
