@@ -80,8 +80,8 @@ public class GameManager : MonoBehaviour
     [SerializeField]
     private AudioClip HeadShotAudio;
     public GameObject HeadShotImage;
-    private AudioSource ads;
-    private GameObject[] gunads;
+    private AudioSource audioSource;
+    private GameObject[] guns;
 
     public static bool isnext;
     public string[] objectivemessage;
@@ -139,7 +139,7 @@ public class GameManager : MonoBehaviour
         HeadShot = 0;
         islevelWin = false;
         islevelfailed = false;
-        ads = GetComponent<AudioSource>();
+        audioSource = GetComponent<AudioSource>();
 
 
         if (PlayerPrefs.GetInt("Story") == 1)
@@ -151,28 +151,28 @@ public class GameManager : MonoBehaviour
             player[0].SetActive(true);
         }
 
-        gunads = GameObject.FindGameObjectsWithTag("Gun");
+        guns = GameObject.FindGameObjectsWithTag("Gun");
 
         // A Sound value of 1 enables every gun's audio and this manager's audio. A value of 0
         // disables them.
         if (PlayerPrefs.GetInt("Sound", 0) == 1)
         {
-            foreach (GameObject a in gunads)
+            foreach (GameObject a in guns)
             {
                 a.GetComponent<AudioSource>().enabled = true;
             }
 
-            ads.enabled = true;
+            audioSource.enabled = true;
         }
         else if (PlayerPrefs.GetInt("Sound", 0) == 0)
         {
-            foreach (GameObject a in gunads)
+            foreach (GameObject a in guns)
             {                
                 a.GetComponent<AudioSource>().enabled = false;
                 
             }
 
-            ads.enabled = false;
+            audioSource.enabled = false;
         }
 
     }
@@ -601,7 +601,7 @@ public class GameManager : MonoBehaviour
         }
         
 
-        ads.PlayOneShot(click);
+        audioSource.PlayOneShot(click);
 
         isgamestart = false;
 
@@ -631,7 +631,7 @@ public class GameManager : MonoBehaviour
     {
 		alltext.SetActive (false);
 
-        ads.PlayOneShot(click);
+        audioSource.PlayOneShot(click);
         Time.timeScale = 1;
 
         isgamestart = true;
@@ -653,7 +653,7 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public void Restart()
     {
-        ads.PlayOneShot(click);
+        audioSource.PlayOneShot(click);
         // Pause and the end panels leave time stopped, and the time scale outlives the reload.
         Time.timeScale = 1;
         SceneManager.LoadScene(SceneManager.GetActiveScene().name);
@@ -666,7 +666,7 @@ public class GameManager : MonoBehaviour
     {
         ShowIntersAd();
         isnext = true;        
-        ads.PlayOneShot(click);
+        audioSource.PlayOneShot(click);
         SceneManager.LoadScene(1);
 
     }
@@ -675,7 +675,7 @@ public class GameManager : MonoBehaviour
     {
 
         ShowIntersAd();
-        ads.PlayOneShot(click);
+        audioSource.PlayOneShot(click);
         SceneManager.LoadScene(1);
 
     }
@@ -709,7 +709,7 @@ public class GameManager : MonoBehaviour
 
             if (!HeadShotImage.activeSelf)
             {
-                ads.PlayOneShot(HeadShotAudio);
+                audioSource.PlayOneShot(HeadShotAudio);
                 HeadShotImage.SetActive(true);
                 Invoke("HSToggle", 1f);
             }

@@ -33,7 +33,7 @@ public class MainMenuManager : MonoBehaviour
 
     [SerializeField]
     AudioClip click;
-    AudioSource ads;
+    AudioSource audioSource;
 
     [SerializeField]
     AudioSource music;
@@ -165,7 +165,7 @@ public class MainMenuManager : MonoBehaviour
         GameManager.isnext = false;
         GunSelected = 1;
         Scoretext.text = PlayerPrefs.GetInt("Score").ToString();
-        ads = GetComponent<AudioSource>();
+        audioSource = GetComponent<AudioSource>();
         DefaultSoundSetting();
     }
 
@@ -324,7 +324,7 @@ public class MainMenuManager : MonoBehaviour
     public void Back()
     {
 
-        ads.PlayOneShot(click);
+        audioSource.PlayOneShot(click);
 
 
         // If user is Mainmenu panel if qout panel is not open
@@ -493,7 +493,7 @@ public class MainMenuManager : MonoBehaviour
             }
             Menupanel[0].SetActive(false);
             Menupanel[3].SetActive(true);
-            ads.PlayOneShot(click);
+            audioSource.PlayOneShot(click);
         }
         if (btnname == "Store")
         {
@@ -518,7 +518,7 @@ public class MainMenuManager : MonoBehaviour
                 }
             }
 
-            ads.PlayOneShot(click);
+            audioSource.PlayOneShot(click);
 
         }
 
@@ -531,12 +531,12 @@ public class MainMenuManager : MonoBehaviour
             }
             Menupanel[0].SetActive(false);
             Menupanel[4].SetActive(true);
-            ads.PlayOneShot(click);
+            audioSource.PlayOneShot(click);
         }
 
         if (btnname == "Endless")
         {
-            ads.PlayOneShot(click);
+            audioSource.PlayOneShot(click);
         }
 
         if (btnname == "HealthPack")
@@ -554,14 +554,14 @@ public class MainMenuManager : MonoBehaviour
                     GunSelection[i].SetActive(false);
                 }
             }
-            ads.PlayOneShot(click);
+            audioSource.PlayOneShot(click);
         }
 
         if (btnname == "Sound")
         {
            
 
-            ads.PlayOneShot(click);
+            audioSource.PlayOneShot(click);
             // Flips the saved sound state between 0 and 1. Any other stored value leaves the
             // button with no effect.
             if (PlayerPrefs.GetInt("Sound") == 0)
@@ -586,34 +586,34 @@ public class MainMenuManager : MonoBehaviour
 
         if (btnname == "More")
         {
-            ads.PlayOneShot(click);
+            audioSource.PlayOneShot(click);
             Application.OpenURL("https://play.google.com/store/apps/developer?id=Sample+Studio");
         }
 
         if (btnname == "Exit")
         {
-            ads.PlayOneShot(click);
+            audioSource.PlayOneShot(click);
         }
         if(btnname =="Rateus")
         {
-            ads.PlayOneShot(click);
+            audioSource.PlayOneShot(click);
             Application.OpenURL("https://play.google.com/store/apps/details?id=com.samplestudio.sniper.city.shooting.hero.citysnipershooter");
         }
         if (btnname == "Yes")
         {
-            ads.PlayOneShot(click);
+            audioSource.PlayOneShot(click);
             Application.Quit();
         }
         if (btnname == "No")
         {
             // Declining the quit prompt also shows an ad before closing it.
             AdsManager.Instance.Show_Admob_Unity();
-            ads.PlayOneShot(click);
+            audioSource.PlayOneShot(click);
             Menupanel[5].SetActive(false);
         }
         if (btnname == "Next")
         {
-            ads.PlayOneShot(click);
+            audioSource.PlayOneShot(click);
             // Moves one page forward; the last page has no successor, so the press does nothing
             // there.
             for (int i = 0; i < LevelSelectedpanel.Length; i++)
@@ -628,7 +628,7 @@ public class MainMenuManager : MonoBehaviour
         }
         if (btnname == "Previous")
         {
-            ads.PlayOneShot(click);
+            audioSource.PlayOneShot(click);
             // Moves one page back. The loop stops before index 0, so the first page never moves.
             for (int i = LevelSelectedpanel.Length - 1; i > 0; i--)
             {
@@ -643,7 +643,7 @@ public class MainMenuManager : MonoBehaviour
 
         if (btnname == "Mission")
         {
-            ads.PlayOneShot(click);
+            audioSource.PlayOneShot(click);
             Menupanel[1].SetActive(false);
             Menupanel[2].SetActive(true);
             Scoretext.gameObject.SetActive(false);
@@ -652,7 +652,7 @@ public class MainMenuManager : MonoBehaviour
 
         if (btnname == "MissionSelection")
         {
-            ads.PlayOneShot(click);
+            audioSource.PlayOneShot(click);
             if(PlayerPrefs.GetInt("Story") == 1)
             {
                 // Returns to the level list of the mode last chosen, with every other panel
@@ -691,12 +691,12 @@ public class MainMenuManager : MonoBehaviour
 
             if (!Menupanel[7].activeSelf)
             {
-                ads.PlayOneShot(click);
+                audioSource.PlayOneShot(click);
                 Menupanel[7].SetActive(true);
             }
             else
             {
-                ads.PlayOneShot(click);
+                audioSource.PlayOneShot(click);
                 Menupanel[7].SetActive(false);
             }
         }
@@ -707,7 +707,7 @@ public class MainMenuManager : MonoBehaviour
         }
         if (btnname == "Upgrade")
         {
-            ads.PlayOneShot(click);
+            audioSource.PlayOneShot(click);
             GunSelection[0].SetActive(false);
             GunSelection[1].SetActive(true);
             GunSelection[2].SetActive(false);
@@ -729,7 +729,7 @@ public class MainMenuManager : MonoBehaviour
                 {
                     if (gunslider[0].value < 0.99f)
                     {
-                        ads.PlayOneShot(click);
+                        audioSource.PlayOneShot(click);
                         gunslider[0].value += .33f;
                         PlayerPrefs.SetFloat("zoomslider1", PlayerPrefs.GetFloat("zoomslider1", 0) + .33f);
                         PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score", 0) - 2000);
@@ -753,7 +753,7 @@ public class MainMenuManager : MonoBehaviour
                 {
                     if (gunslider[0].value < 0.99f)
                     {
-                        ads.PlayOneShot(click);
+                        audioSource.PlayOneShot(click);
                         gunslider[0].value += .33f;
                         PlayerPrefs.SetFloat("zoomslider2", PlayerPrefs.GetFloat("zoomslider2", 0) + .33f);
                         PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score", 0) - 2000);
@@ -777,7 +777,7 @@ public class MainMenuManager : MonoBehaviour
                 {
                     if (gunslider[0].value < 0.99f)
                     {
-                        ads.PlayOneShot(click);
+                        audioSource.PlayOneShot(click);
                         gunslider[0].value += .33f;
                         PlayerPrefs.SetFloat("zoomslider3", PlayerPrefs.GetFloat("zoomslider3", 0) + .33f);
                         PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score", 0) - 2000);
@@ -801,7 +801,7 @@ public class MainMenuManager : MonoBehaviour
                 {
                     if (gunslider[0].value < 0.99f)
                     {
-                        ads.PlayOneShot(click);
+                        audioSource.PlayOneShot(click);
                         gunslider[0].value += .33f;
                         PlayerPrefs.SetFloat("zoomslider4", PlayerPrefs.GetFloat("zoomslider4", 0) + .33f);
                         PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score", 0) - 2000);
@@ -828,7 +828,7 @@ public class MainMenuManager : MonoBehaviour
                 {
                     if (gunslider[1].value < 0.99f)
                     {
-                        ads.PlayOneShot(click);
+                        audioSource.PlayOneShot(click);
                         gunslider[1].value += .33f;
                         PlayerPrefs.SetFloat("rangeslider1", PlayerPrefs.GetFloat("rangeslider1", 0) + .33f);
                         PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score", 0) - 2000);
@@ -850,7 +850,7 @@ public class MainMenuManager : MonoBehaviour
                 {
                     if (gunslider[1].value < 0.99f)
                     {
-                        ads.PlayOneShot(click);
+                        audioSource.PlayOneShot(click);
                         gunslider[1].value += .33f;
                         PlayerPrefs.SetFloat("rangeslider2", PlayerPrefs.GetFloat("rangeslider2", 0) + .33f);
                         PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score", 0) - 2000);
@@ -872,7 +872,7 @@ public class MainMenuManager : MonoBehaviour
                 {
                     if (gunslider[1].value < 0.99f)
                     {
-                        ads.PlayOneShot(click);
+                        audioSource.PlayOneShot(click);
                         gunslider[1].value += .33f;
                         PlayerPrefs.SetFloat("rangeslider3", PlayerPrefs.GetFloat("rangeslider3", 0) + .33f);
                         PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score", 0) - 2000);
@@ -894,7 +894,7 @@ public class MainMenuManager : MonoBehaviour
                 {
                     if (gunslider[1].value < 0.99f)
                     {
-                        ads.PlayOneShot(click);
+                        audioSource.PlayOneShot(click);
                         gunslider[1].value += .33f;
                         PlayerPrefs.SetFloat("rangeslider4", PlayerPrefs.GetFloat("rangeslider4", 0) + .33f);
                         PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score", 0) - 2000);
@@ -920,7 +920,7 @@ public class MainMenuManager : MonoBehaviour
                 {
                     if (gunslider[2].value < 0.99f)
                     {
-                        ads.PlayOneShot(click);
+                        audioSource.PlayOneShot(click);
                         gunslider[2].value += .33f;
                         PlayerPrefs.SetFloat("stabilityslider1", PlayerPrefs.GetFloat("stabilityslider1", 0) + .33f);
                         PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score", 0) - 2000);
@@ -943,7 +943,7 @@ public class MainMenuManager : MonoBehaviour
                 {
                     if (gunslider[2].value < 0.99f)
                     {
-                        ads.PlayOneShot(click);
+                        audioSource.PlayOneShot(click);
                         gunslider[2].value += .33f;
                         PlayerPrefs.SetFloat("stabilityslider2", PlayerPrefs.GetFloat("stabilityslider2", 0) + .33f);
                         PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score", 0) - 2000);
@@ -968,7 +968,7 @@ public class MainMenuManager : MonoBehaviour
                 {
                     if (gunslider[2].value < 0.99f)
                     {
-                        ads.PlayOneShot(click);
+                        audioSource.PlayOneShot(click);
                         gunslider[2].value += .33f;
                         PlayerPrefs.SetFloat("stabilityslider3", PlayerPrefs.GetFloat("stabilityslider3", 0) + .33f);
                         PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score", 0) - 2000);
@@ -993,7 +993,7 @@ public class MainMenuManager : MonoBehaviour
                 {
                     if (gunslider[2].value < 0.99f)
                     {
-                        ads.PlayOneShot(click);
+                        audioSource.PlayOneShot(click);
                         gunslider[2].value += .33f;
                         PlayerPrefs.SetFloat("stabilityslider4", PlayerPrefs.GetFloat("stabilityslider4", 0) + .33f);
                         PlayerPrefs.SetInt("Score", PlayerPrefs.GetInt("Score", 0) - 2000);
@@ -1014,7 +1014,7 @@ public class MainMenuManager : MonoBehaviour
         if (btnname == "Gun")
         {
             
-            ads.PlayOneShot(click);
+            audioSource.PlayOneShot(click);
             gunslider[0].value = PlayerPrefs.GetFloat("zoomslider1");
             gunslider[1].value = PlayerPrefs.GetFloat("rangeslider1");
             // Gun view shows GunSelection 2 and 3 and hides the rest. The text is forced to
@@ -1057,7 +1057,7 @@ public class MainMenuManager : MonoBehaviour
         if (btnname == "BuyGun")
         {
            
-            ads.PlayOneShot(click);
+            audioSource.PlayOneShot(click);
             // The EQUIP branch changes the text to "EQUIPED" first, so the PURCHASE test below
             // cannot also run on the same press.
             if (GunTextHandle.text == "EQUIP")
@@ -1125,7 +1125,7 @@ public class MainMenuManager : MonoBehaviour
         if (btnname == "BuyHealth")
         {
            
-            ads.PlayOneShot(click);
+            audioSource.PlayOneShot(click);
             if (PlayerPrefs.GetInt("Score") >= int.Parse(HealthPrice.text))
             {
             // Health is added before cash is taken; both use the same price text, read again for
@@ -1149,7 +1149,7 @@ public class MainMenuManager : MonoBehaviour
           
             gunimg.GetComponent<Animation>().Play("Gun1Anim");
             Gun1Check = true;
-            ads.PlayOneShot(click);
+            audioSource.PlayOneShot(click);
             GunSelected = 1;
             gunimg.sprite = gunimage[0];
             gunslider[0].value = PlayerPrefs.GetFloat("zoomslider1");
@@ -1162,7 +1162,7 @@ public class MainMenuManager : MonoBehaviour
             
             gunimg.GetComponent<Animation>().Play("Gun2Anim");
             Gun2Check = true;
-            ads.PlayOneShot(click);
+            audioSource.PlayOneShot(click);
             GunSelected = 1;
             gunimg.sprite = gunimage[1];
             // The price is held as text on the label, which BuyGun parses, so it must stay a plain
@@ -1177,7 +1177,7 @@ public class MainMenuManager : MonoBehaviour
         {
             gunimg.GetComponent<Animation>().Play("Gun3Anim");
             Gun3Check = true;
-            ads.PlayOneShot(click);
+            audioSource.PlayOneShot(click);
             GunSelected = 1;
             gunimg.sprite = gunimage[2];
             GunPrice.text = 30000.ToString();
@@ -1190,7 +1190,7 @@ public class MainMenuManager : MonoBehaviour
         {
             gunimg.GetComponent<Animation>().Play("Gun4Anim");
             Gun4Check = true;
-            ads.PlayOneShot(click);
+            audioSource.PlayOneShot(click);
             GunSelected = 1;
             gunimg.sprite = gunimage[3];
             GunPrice.text = 40000.ToString();
@@ -1243,7 +1243,7 @@ public class MainMenuManager : MonoBehaviour
         // nothing happens apart from the ad call above.
         if (PlayerPrefs.GetInt("LevelsUnlocked") >= levelnumber)
         {
-            ads.PlayOneShot(click);
+            audioSource.PlayOneShot(click);
             isloading = true;
             Menupanel[6].SetActive(true);
             LevelSelected = levelnumber;
