@@ -46,7 +46,7 @@ public class MainMenuManager : MonoBehaviour
     /// <summary>
     /// Starts at -1 so the first Update writes the score text, unless the saved score is also -1.
     /// </summary>
-    private int fakescore = -1;
+    private int shownScore = -1;
 
     [SerializeField]
     private Text Scoretext;
@@ -81,7 +81,7 @@ public class MainMenuManager : MonoBehaviour
     public Text Message;
     public Text AdMessage;
     bool backAd = true;
-    int i;
+    int intersAdCount;
     void Start()
     {
         // Only 0 and 1 are handled. A missing key reads as 0, so on first launch audio starts
@@ -291,10 +291,10 @@ public class MainMenuManager : MonoBehaviour
 
         // The score is polled every frame because purchases and upgrades change it straight in
         // PlayerPrefs.
-        if (PlayerPrefs.GetInt("Score") != fakescore)
+        if (PlayerPrefs.GetInt("Score") != shownScore)
         {
             Scoretext.text = PlayerPrefs.GetInt("Score").ToString();
-            fakescore = PlayerPrefs.GetInt("Score");
+            shownScore = PlayerPrefs.GetInt("Score");
         }
 
         // Only a press made while backAd is true clears it afterwards, so the next Back that reaches
@@ -311,7 +311,7 @@ public class MainMenuManager : MonoBehaviour
 
         // Toggle states are written to PlayerPrefs every frame, so the saved values always follow
         // the toggles.
-        CheckTooglevalue();
+        CheckToggleValue();
 
         if (isloading)
         {
@@ -415,7 +415,7 @@ public class MainMenuManager : MonoBehaviour
     /// Music is switched by enabling or disabling its AudioSource, separate from the global pause
     /// that the sound button uses.
     /// </summary>
-    void CheckTooglevalue()
+    void CheckToggleValue()
     {
         if (ToggleMusic.isOn == true)
         {
@@ -1223,7 +1223,7 @@ public class MainMenuManager : MonoBehaviour
     /// <summary>
     /// Scene index 2 must be the gameplay scene in the build settings.
     /// </summary>
-    void loadscen()
+    void LoadGameScene()
     {
         SceneManager.LoadScene(2);
        
@@ -1248,7 +1248,7 @@ public class MainMenuManager : MonoBehaviour
             Menupanel[6].SetActive(true);
             LevelSelected = levelnumber;
             // The delay lets the loading panel and click sound show before the scene changes.
-            Invoke("loadscen", 1f);
+            Invoke("LoadGameScene", 1f);
         }
 
 
@@ -1259,7 +1259,7 @@ public class MainMenuManager : MonoBehaviour
     /// </summary>
     public void ShowIntersAd()
     {
-        print(i++);
+        print(intersAdCount++);
         AdsManager.Instance.ShowInterstitial();
     }
     public void ShowRewardedAd()
