@@ -34,12 +34,12 @@ public class CivillianHit : MonoBehaviour {
             // after 2.5 seconds.
             if(PlayerPrefs.GetInt("Blood",0) == 1)
             {
-                GameObject tempblood = Instantiate(blood, hit.point, Quaternion.identity) as GameObject;
+                GameObject tempblood = Instantiate(blood, hit.point, Quaternion.identity);
                 Destroy(tempblood, 2.5f);
             }
             // Hitting any civilian fails the level, and the body is removed 3 seconds later.
             GameManager.islevelfailed = true;
-            Destroy(gameObject.gameObject, 3f);
+            Destroy(gameObject, 3f);
             isdead = true;
         }
     }

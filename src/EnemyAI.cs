@@ -71,7 +71,7 @@ public class EnemyAI : MonoBehaviour
 		// Flashes only while the rifle state plays and the game isn't paused.
 		if (EnemyAnim.GetCurrentAnimatorStateInfo (0).IsName ("Shot_Rifle") && Time.timeScale > 0.5f) 
 		{
-			GameObject flashparticle = Instantiate (sparkeffect, muzzleflashpoint.transform.position, muzzleflashpoint.transform.rotation)as GameObject;
+			GameObject flashparticle = Instantiate (sparkeffect, muzzleflashpoint.transform.position, muzzleflashpoint.transform.rotation);
 			Destroy (flashparticle, 0.003f);
 		} 
 		if (RayStart) 

@@ -187,24 +187,24 @@ public class GameManager : MonoBehaviour
         {
             if (MainMenuManager.LevelSelected <= 10)
             {
-                objective.text = objectivemessage[MainMenuManager.LevelSelected - 1].ToString();
+                objective.text = objectivemessage[MainMenuManager.LevelSelected - 1];
                 player[MainMenuManager.LevelSelected - 1].SetActive(true);
             }
             else if (MainMenuManager.LevelSelected > 10 && MainMenuManager.LevelSelected < 21)
             {
-                objective.text = objectivemessage[MainMenuManager.LevelSelected - 11].ToString();
+                objective.text = objectivemessage[MainMenuManager.LevelSelected - 11];
                 player[MainMenuManager.LevelSelected - 11].SetActive(true);
             }
             else if (MainMenuManager.LevelSelected >= 21 && MainMenuManager.LevelSelected <= 30)
             {
-                objective.text = objectivemessage[MainMenuManager.LevelSelected - 21].ToString();
+                objective.text = objectivemessage[MainMenuManager.LevelSelected - 21];
                 player[MainMenuManager.LevelSelected - 21].SetActive(true);
             }
         }
         else
         {
 
-            objective.text = objectivemessage[10].ToString();
+            objective.text = objectivemessage[10];
             player[0].SetActive(true);
         }        
     }
@@ -287,7 +287,7 @@ public class GameManager : MonoBehaviour
 
             }
 
-            healthText.text = ("X " +  PlayerPrefs.GetInt("Health")).ToString();
+            healthText.text = "X " + PlayerPrefs.GetInt("Health");
 
             // When no object tagged enemy remains, the current wave is cleared and the next one is
             // activated.
@@ -412,7 +412,7 @@ public class GameManager : MonoBehaviour
 
             }
 
-            healthText.text = ("X " + PlayerPrefs.GetInt("Health")).ToString();
+            healthText.text = "X " + PlayerPrefs.GetInt("Health");
 
             if (isgamestart && !GameObject.FindWithTag("enemy"))
             {
@@ -945,7 +945,7 @@ public class GameManager : MonoBehaviour
     void EndlessNext()
     {
         Destroy(GameObject.FindWithTag("LevelsEnemy"));
-        GameObject tempenemies = Instantiate(EnemyPrefabEndless, LevelsEnemy[0].transform.position, Quaternion.identity) as GameObject;
+        GameObject tempenemies = Instantiate(EnemyPrefabEndless, LevelsEnemy[0].transform.position, Quaternion.identity);
         Enemies = GameObject.FindGameObjectsWithTag("enemy");
         isHomoveCheck = true;
         tempenemies.transform.SetParent(Levels[0].transform);

@@ -32,7 +32,7 @@ public class gridsnap : MonoBehaviour
 		}
 		if (!done) {
 			if (Mathf.Abs (scrollRect.velocity.x) < 800) {
-				rect.localPosition = Vector2.Lerp ((Vector2)rect.localPosition, targetPos, t);
+				rect.localPosition = Vector2.Lerp (rect.localPosition, targetPos, t);
 				if (Vector3.Distance (rect.localPosition, targetPos) < 0.001f) {
 					rect.localPosition = targetPos;
 					done = true;
